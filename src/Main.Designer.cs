@@ -22,6 +22,7 @@ namespace EvlaRix
             this.pictureBoxLogo = new System.Windows.Forms.PictureBox();
             this.pageControls = new System.Windows.Forms.TabPage();
             this.buttonUnmapControl = new System.Windows.Forms.Button();
+            this.buttonResetToDefault = new System.Windows.Forms.Button();
             this.toolStripApplyPreset = new System.Windows.Forms.ToolStrip();
             this.splitButtonApplyPreset = new System.Windows.Forms.ToolStripSplitButton();
             this.menuItemPresetWASD = new System.Windows.Forms.ToolStripMenuItem();
@@ -86,6 +87,7 @@ namespace EvlaRix
             this.pageControls.BackColor = System.Drawing.Color.Silver;
             this.pageControls.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pageControls.Controls.Add(this.buttonUnmapControl);
+            this.pageControls.Controls.Add(this.buttonResetToDefault);
             this.pageControls.Controls.Add(this.toolStripApplyPreset);
             this.pageControls.Controls.Add(this.buttonAssignControlMapping);
             this.pageControls.Controls.Add(this.labelPressButtonOrMoveAnalogStick);
@@ -101,6 +103,13 @@ namespace EvlaRix
             this.buttonUnmapControl.Name = "buttonUnmapControl";
             this.buttonUnmapControl.UseVisualStyleBackColor = true;
             this.buttonUnmapControl.Click += new System.EventHandler(this.buttonUnmapControl_Click);
+            // 
+            // buttonResetToDefault
+            // 
+            resources.ApplyResources(this.buttonResetToDefault, "buttonResetToDefault");
+            this.buttonResetToDefault.Name = "buttonResetToDefault";
+            this.buttonResetToDefault.UseVisualStyleBackColor = true;
+            this.buttonResetToDefault.Click += new System.EventHandler(this.buttonResetToDefault_Click);
             // 
             // toolStripApplyPreset
             // 
@@ -465,5 +474,6 @@ namespace EvlaRix
         private System.Windows.Forms.ToolStripMenuItem menuItemPresetXboxRight;
         private System.Windows.Forms.ToolStripMenuItem menuItemPresetJoystick;
         private System.Windows.Forms.Button buttonUnmapControl;
+        private System.Windows.Forms.Button buttonResetToDefault;
     }
 }

@@ -273,8 +273,12 @@ namespace EvlaRix
             // otherwise never be filled.
             graphicsFullScreen_CheckedChanged(this, null);
             // Runs after the list is built. It selects the saved width/height/refresh row, or else
-            // the first row at 60 Hz. The label below then shows whichever values won.
-            SelectDisplayMode(displayWidth, displayHeight, refreshRate);
+            // the first row at 60 Hz. The label below then shows whichever values won. On a first
+            // run (Version 0) nothing is saved yet, and the desktop mode selected above stays.
+            if (mVersion > 0)
+            {
+                SelectDisplayMode(displayWidth, displayHeight, refreshRate);
+            }
             labelCurrentGraphicsSettings.Text = mDisplayWidth.ToString() + "x" + mDisplayHeight.ToString() + " @ " + mRefreshRate.ToString() + "Hz";
 
             audioHardwareAccelerated.Checked = mAudioHardwareAcceleration;
@@ -286,6 +290,9 @@ namespace EvlaRix
             {
                 ControlTypeList.SelectedIndex = 1;
             }
+            // Called directly because the list type may already be selected, and then setting it
+            // raises nothing: without a gamepad the controls list would otherwise stay empty.
+            ControlTypeList_SelectedIndexChanged(this, null);
 
             // Must come after everything above. Setting the audio radio buttons, the full-screen
             // box and the display selection all call SetDirty(true) through their handlers.
@@ -642,6 +649,10 @@ namespace EvlaRix
                     newItem.Selected = true;
                     newItem.Focused = true;
                     DisplayModeView.Focus();
+
+                    // take the display size from the selected item
+                    mDisplayWidth = System.Convert.ToInt32(newItem.SubItems[0].Text);
+                    mDisplayHeight = System.Convert.ToInt32(newItem.SubItems[1].Text);
                 }
                 else if (mVersion > 0)
                 {
@@ -746,6 +757,8 @@ namespace EvlaRix
 
         private void RefreshRate_CheckedChanged(object sender, System.EventArgs e)
         {
+            mShowAllRefreshRates = graphicsAllRefreshRates.Checked;
+            SetDirty(true);
             if (mFullScreen)
             {
                 EnumerateDisplayModes();
@@ -758,6 +771,8 @@ namespace EvlaRix
 
         private void AspectRatio_CheckedChanged(object sender, System.EventArgs e)
         {
+            mShowAllAspects = graphicsAllAspectRatios.Checked;
+            SetDirty(true);
             if (mFullScreen)
             {
                 EnumerateDisplayModes();
@@ -1401,6 +1416,9 @@ namespace EvlaRix
 
         private void AdapterList_SelectedIndexChanged(object sender, EventArgs e)
         {
+            mAdapterIndex = AdapterList.SelectedIndex;
+            EnumerateDisplayModes();
+            SetDirty(true);
         }
 
         // **********************************
@@ -1520,6 +1538,7 @@ namespace EvlaRix
             labelPressButtonOrMoveAnalogStick.Text = languagePB.ReadParamString("Keys", "labelPressButtonOrMoveAnalogStick");
             buttonAssignControlMapping.Text = languagePB.ReadParamString("Keys", "buttonAssignControlMapping");
             buttonUnmapControl.Text = languagePB.ReadParamString("Keys", "controlsUnmap");
+            buttonResetToDefault.Text = languagePB.ReadParamString("Keys", "controlsReset");
             splitButtonApplyPreset.Text = languagePB.ReadParamString("Keys", "presetApply");
             menuItemPresetWASD.Text = languagePB.ReadParamString("Keys", "presetWASD");
             menuItemPresetArrow.Text = languagePB.ReadParamString("Keys", "presetArrow");
@@ -1547,7 +1566,7 @@ namespace EvlaRix
             mMessageKeyAlreadyAssigned = languagePB.ReadParamString("Keys", "messageKeyAlreadyAssigned");
             mMessageUnassigned = languagePB.ReadParamString("Keys", "messageUnassigned");
 
-            DisplayJoystickMappings();
+            ControlTypeList_SelectedIndexChanged(this, null);
         }
 
         private void graphicsFullScreen_CheckedChanged(object sender, EventArgs e)

@@ -71,31 +71,15 @@ namespace EvlaRix.Tests
         public void KeyboardPresetsAreOfferedAndSetTheirKeys()
         {
             Main window = Start();
-            ToolStripSplitButton presets = (ToolStripSplitButton)Find<ToolStrip>(window, "toolStripApplyPreset").Items[0];
-            presets.PerformButtonClick();
-            Pump(20);
-            Assert.AreEqual(new[] { true, true, false, false, false }, Offered(presets));
-            presets.HideDropDown();
+            Assert.AreEqual(new[] { true, true, false, false, false }, OfferedPresets(window));
 
-            presets.DropDownItems[1].PerformClick();
-            Pump(20);
+            ApplyPreset(window, 1);
             Assert.AreEqual("Up", Row(window, "ControlView", "Throttle").SubItems[1].Text);
             Assert.AreEqual("D1", Row(window, "ControlView", "Trick 1").SubItems[1].Text);
             Assert.IsTrue(Find<Button>(window, "buttonApplyChanges").Enabled);
 
-            presets.DropDownItems[0].PerformClick();
-            Pump(20);
+            ApplyPreset(window, 0);
             Assert.AreEqual("W", Row(window, "ControlView", "Throttle").SubItems[1].Text);
-        }
-
-        internal static bool[] Offered(ToolStripSplitButton presets)
-        {
-            bool[] offered = new bool[presets.DropDownItems.Count];
-            for (int i = 0; i < offered.Length; i++)
-            {
-                offered[i] = presets.DropDownItems[i].Available;
-            }
-            return offered;
         }
     }
 }

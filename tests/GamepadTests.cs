@@ -66,20 +66,14 @@ namespace EvlaRix.Tests
         public void GamepadPresetsAreOfferedAndSetTheirInputs()
         {
             Main window = StartInGamepadMode();
-            ToolStripSplitButton presets = (ToolStripSplitButton)Find<ToolStrip>(window, "toolStripApplyPreset").Items[0];
-            presets.PerformButtonClick();
-            Pump(20);
-            Assert.AreEqual(new[] { false, false, true, true, true }, ControlsTests.Offered(presets));
-            presets.HideDropDown();
+            Assert.AreEqual(new[] { false, false, true, true, true }, OfferedPresets(window));
 
-            presets.DropDownItems[3].PerformClick();
-            Pump(20);
+            ApplyPreset(window, 3);
             Assert.AreEqual("Right Analog Stick - X Axis", Row(window, "ControlView", "Steer (Analog)").SubItems[1].Text);
             Assert.AreEqual("Button LB", Row(window, "ControlView", "Trick Modifier").SubItems[1].Text);
             Assert.IsTrue(Find<Button>(window, "buttonApplyChanges").Enabled);
 
-            presets.DropDownItems[4].PerformClick();
-            Pump(20);
+            ApplyPreset(window, 4);
             Assert.AreEqual("Left Analog Stick - X Axis", Row(window, "ControlView", "Steer (Analog)").SubItems[1].Text);
         }
 

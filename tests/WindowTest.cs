@@ -93,6 +93,32 @@ namespace EvlaRix.Tests
             Pump(120);
         }
 
+        /// <summary>Opens the preset drop-down and tells which presets it offers, in menu order.</summary>
+        protected static bool[] OfferedPresets(Form window)
+        {
+            ToolStripSplitButton presets = Presets(window);
+            presets.PerformButtonClick();
+            Pump(20);
+            bool[] offered = new bool[presets.DropDownItems.Count];
+            for (int i = 0; i < offered.Length; i++)
+            {
+                offered[i] = presets.DropDownItems[i].Available;
+            }
+            presets.HideDropDown();
+            return offered;
+        }
+
+        protected static void ApplyPreset(Form window, int menuIndex)
+        {
+            Presets(window).DropDownItems[menuIndex].PerformClick();
+            Pump(20);
+        }
+
+        private static ToolStripSplitButton Presets(Form window)
+        {
+            return (ToolStripSplitButton)Find<ToolStrip>(window, "toolStripApplyPreset").Items[0];
+        }
+
         protected static ListViewItem Row(Form window, string listName, string firstColumn)
         {
             foreach (ListViewItem item in Find<ListView>(window, listName).Items)

@@ -345,6 +345,7 @@ namespace EvlaRix
                 {
                     System.Windows.Forms.MessageBox.Show( mMessageUnableToLoadDefaultConfig, mMessageError, System.Windows.Forms.MessageBoxButtons.OK);
                     Application.Exit();
+                    return;
                 }
                 else
                 {
@@ -848,6 +849,12 @@ namespace EvlaRix
                 }
                 catch (SlimDX.DirectInput.DirectInputException)
                 {
+                    // A controller that opened but refused the cooperative level is not kept.
+                    if (JoyStick != null)
+                    {
+                        JoyStick.Dispose();
+                        JoyStick = null;
+                    }
                 }
             }
 
@@ -991,8 +998,9 @@ namespace EvlaRix
                 bool[] joystickButtonInputs = state.GetButtons();
 
                 // The button index is used directly as a JoystickIDs value. Buttons 0 to 12 line
-                // up with Button0 to Button12.
-                for (int i = 0; i < joystickButtonInputs.Length; i++)
+                // up with Button0 to Button12; higher buttons have no JoystickIDs value and are
+                // ignored.
+                for (int i = 0; (i < joystickButtonInputs.Length) && (i <= (int)JoystickIDs.Button12); i++)
                 {
                     if (joystickButtonInputs[i])
                     {
@@ -1781,7 +1789,9 @@ namespace EvlaRix
                 ListViewItem currentItemToChange = selectedItems[0];
                 // Clearing the selection blocks Assign, Unmap and Reset, since all of them return
                 // when nothing is selected.
-                if (currentItemToChange.Index < mTotalUnchangeableControls)
+                // The array index from the third subitem, as the lists grey it: hidden controls
+                // have no row, so the row position can be smaller.
+                if (System.Convert.ToInt32(currentItemToChange.SubItems[2].Text) < mTotalUnchangeableControls)
                 {
                     // can't specify unchangeable controls
                     ControlView.SelectedItems.Clear();
@@ -1992,19 +2002,22 @@ namespace EvlaRix
 
             int itemIndex = System.Convert.ToInt32(currentItemToChange.SubItems[2].Text);
 
-            // The reset from defaults restores the description, command type and both bindings
-            // first. Only the binding for the mode on screen is then cleared, so the other mode's
-            // binding goes back to its default.
+            // The reset from defaults restores the description and command type. The binding for
+            // the mode on screen is then cleared, and the other mode's binding is kept as it was.
+            Keys keyboardID = mKeyboardID[itemIndex];
+            int joystickID = mJoystickID[itemIndex];
             ResetItemAtIndex(itemIndex);
 
             if (ControlTypeList.SelectedIndex == 0)     // keyboard mode
             {
                 mKeyboardID[itemIndex] = UnassignedKey;
+                mJoystickID[itemIndex] = joystickID;
                 DisplayKeyboardMappings();
             }
             else    // joystick mode
             {
                 mJoystickID[itemIndex] = -1;
+                mKeyboardID[itemIndex] = keyboardID;
                 DisplayJoystickMappings();
             }
             SetDirty(true);

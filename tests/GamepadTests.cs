@@ -78,7 +78,7 @@ namespace EvlaRix.Tests
         }
 
         [Test]
-        public void UnmapClearsTheKeyAndPutsTheGamepadBindingBackToItsDefault()
+        public void UnmapClearsTheKeyAndKeepsTheGamepadBinding()
         {
             Main window = StartInGamepadMode();
             SelectRow(window, "ControlView", "Pause");
@@ -94,7 +94,7 @@ namespace EvlaRix.Tests
 
             Find<ComboBox>(window, "ControlTypeList").SelectedIndex = 1;
             Pump(20);
-            Assert.AreEqual("Button Start", Row(window, "ControlView", "Pause").SubItems[1].Text);
+            Assert.AreEqual("Button X", Row(window, "ControlView", "Pause").SubItems[1].Text);
         }
     }
 }

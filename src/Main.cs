@@ -1908,30 +1908,28 @@ namespace EvlaRix
 
         private void menuItemPresetXboxLeft_Click(object sender, EventArgs e)
         {
-            // Values are JoystickIDs ordinals and -1 means unassigned. For example, 7 is Button7
-            // ("Button Start"), 13 the left stick X axis and 18 the right trigger. Index 0 is left
-            // unchanged.
-            mJoystickID[1] = 7;
-            mJoystickID[2] = 6;
+            // -1 means unassigned. Index 0 is left unchanged.
+            mJoystickID[1] = (int)JoystickIDs.Button7;
+            mJoystickID[2] = (int)JoystickIDs.Button6;
             mJoystickID[3] = -1;
-            mJoystickID[4] = 5;
-            mJoystickID[5] = 0;
-            mJoystickID[6] = 18;
-            mJoystickID[7] = 1;
-            mJoystickID[8] = 17;
+            mJoystickID[4] = (int)JoystickIDs.Button5;
+            mJoystickID[5] = (int)JoystickIDs.Button0;
+            mJoystickID[6] = (int)JoystickIDs.Right_Trigger;
+            mJoystickID[7] = (int)JoystickIDs.Button1;
+            mJoystickID[8] = (int)JoystickIDs.Left_Trigger;
             mJoystickID[9] = -1;
             mJoystickID[10] = -1;
-            mJoystickID[11] = 13;
+            mJoystickID[11] = (int)JoystickIDs.LeftAnalogStick_X_Axis;
             mJoystickID[12] = -1;
             mJoystickID[13] = -1;
-            mJoystickID[14] = 14;
+            mJoystickID[14] = (int)JoystickIDs.LeftAnalogStick_Y_Axis;
             mJoystickID[15] = -1;
             mJoystickID[16] = -1;
             mJoystickID[17] = -1;
             mJoystickID[18] = -1;
-            mJoystickID[19] = 3;
-            mJoystickID[20] = 13;
-            mJoystickID[21] = 14;
+            mJoystickID[19] = (int)JoystickIDs.Button3;
+            mJoystickID[20] = (int)JoystickIDs.LeftAnalogStick_X_Axis;
+            mJoystickID[21] = (int)JoystickIDs.LeftAnalogStick_Y_Axis;
             mJoystickID[22] = -1;
             mJoystickID[23] = -1;
             mJoystickID[24] = -1;
@@ -1940,35 +1938,35 @@ namespace EvlaRix
             mJoystickID[27] = -1;
             mJoystickID[28] = -1;
             mJoystickID[29] = -1;
-            mJoystickID[30] = 15;
-            mJoystickID[31] = 16;
+            mJoystickID[30] = (int)JoystickIDs.RightAnalogStick_X_Axis;
+            mJoystickID[31] = (int)JoystickIDs.RightAnalogStick_Y_Axis;
             SetDirty(true);
             DisplayJoystickMappings();
         }
 
         private void menuItemPresetXboxRight_Click(object sender, EventArgs e)
         {
-            mJoystickID[1] = 7;
-            mJoystickID[2] = 6;
+            mJoystickID[1] = (int)JoystickIDs.Button7;
+            mJoystickID[2] = (int)JoystickIDs.Button6;
             mJoystickID[3] = -1;
-            mJoystickID[4] = 5;
-            mJoystickID[5] = 0;
-            mJoystickID[6] = 18;
-            mJoystickID[7] = 1;
-            mJoystickID[8] = 17;
+            mJoystickID[4] = (int)JoystickIDs.Button5;
+            mJoystickID[5] = (int)JoystickIDs.Button0;
+            mJoystickID[6] = (int)JoystickIDs.Right_Trigger;
+            mJoystickID[7] = (int)JoystickIDs.Button1;
+            mJoystickID[8] = (int)JoystickIDs.Left_Trigger;
             mJoystickID[9] = -1;
             mJoystickID[10] = -1;
-            mJoystickID[11] = 15;
+            mJoystickID[11] = (int)JoystickIDs.RightAnalogStick_X_Axis;
             mJoystickID[12] = -1;
             mJoystickID[13] = -1;
-            mJoystickID[14] = 16;
+            mJoystickID[14] = (int)JoystickIDs.RightAnalogStick_Y_Axis;
             mJoystickID[15] = -1;
             mJoystickID[16] = -1;
             mJoystickID[17] = -1;
             mJoystickID[18] = -1;
-            mJoystickID[19] = 4;
-            mJoystickID[20] = 15;
-            mJoystickID[21] = 16;
+            mJoystickID[19] = (int)JoystickIDs.Button4;
+            mJoystickID[20] = (int)JoystickIDs.RightAnalogStick_X_Axis;
+            mJoystickID[21] = (int)JoystickIDs.RightAnalogStick_Y_Axis;
             mJoystickID[22] = -1;
             mJoystickID[23] = -1;
             mJoystickID[24] = -1;
@@ -1977,8 +1975,8 @@ namespace EvlaRix
             mJoystickID[27] = -1;
             mJoystickID[28] = -1;
             mJoystickID[29] = -1;
-            mJoystickID[30] = 13;
-            mJoystickID[31] = 14;
+            mJoystickID[30] = (int)JoystickIDs.LeftAnalogStick_X_Axis;
+            mJoystickID[31] = (int)JoystickIDs.LeftAnalogStick_Y_Axis;
             SetDirty(true);
             DisplayJoystickMappings();
         }

@@ -560,7 +560,6 @@ namespace EvlaRix
 
             // get the DX object and enumerate display modes
             SDD3D9.Direct3D m_d3d = new SDD3D9.Direct3D();
-            SDD3D9.AdapterCollection adapters = m_d3d.Adapters;
 
             SDD3D9.DisplayModeCollection dmc = m_d3d.Adapters[AdapterList.SelectedIndex].GetDisplayModes(SDD3D9.Format.X8R8G8B8);
             SDD3D9.DisplayMode CurrentDisplayMode = m_d3d.Adapters[AdapterList.SelectedIndex].CurrentDisplayMode;
@@ -1264,9 +1263,8 @@ namespace EvlaRix
                     }
                 }
 
-                String KeyPressed = LastKeyPressed.ToString();
                 mKeyboardID[itemIndex] = LastKeyPressed;
-                currentItemToChange.SubItems[1].Text = KeyPressed;
+                currentItemToChange.SubItems[1].Text = LastKeyPressed.ToString();
                 SetDirty(true);
             }
             else	// joystick mode
@@ -1293,9 +1291,8 @@ namespace EvlaRix
                     }
                 }
 
-                String KeyPressed = JoystickDisplayText[(int)LastButtonPressed];
                 mJoystickID[itemIndex] = (int)LastButtonPressed;
-                currentItemToChange.SubItems[1].Text = KeyPressed;
+                currentItemToChange.SubItems[1].Text = JoystickDisplayText[(int)LastButtonPressed];
                 SetDirty(true);
             }
         }
@@ -1401,9 +1398,8 @@ namespace EvlaRix
                 {
                     RegistryKey rk = Microsoft.Win32.Registry.LocalMachine;
                     rk = rk.OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
-                    object speedOfProcessor = rk.GetValue("~MHz");
-                    int mSpeedOfProcessor = (int)speedOfProcessor;
-                    if (mSpeedOfProcessor > 2000)
+                    int speedOfProcessor = (int)rk.GetValue("~MHz");
+                    if (speedOfProcessor > 2000)
                     {
                         mHardwareSpeed = HardwareSpeed.Normal;
                     }

@@ -49,7 +49,7 @@ namespace EvlaRix
         private bool mUseJoystick;
 
 
-        private bool DontUpdateSelectedItem;        // true if the SelectedItem for DisplayModeCode should not be updated because of a programmatic action
+        private bool DontUpdateSelectedItem;        // true if the SelectedItem for DisplayModeView should not be updated because of a programmatic action
 
         //system member vars
         private ParameterBlockCollection pb = new ParameterBlockCollection();
@@ -530,15 +530,15 @@ namespace EvlaRix
         
         private void EnumerateDisplayAdapters()
         {
-            SDD3D9.Direct3D m_d3d = new SDD3D9.Direct3D();
-            foreach (SDD3D9.AdapterInformation currentAdapter in m_d3d.Adapters)
+            SDD3D9.Direct3D d3d = new SDD3D9.Direct3D();
+            foreach (SDD3D9.AdapterInformation currentAdapter in d3d.Adapters)
             {
                 SDD3D9.AdapterDetails currentDetails = currentAdapter.Details;
                 // Adapters are added in Direct3D order, so AdapterList.SelectedIndex doubles as
                 // the Direct3D adapter index used in EnumerateDisplayModes.
                 AdapterList.Items.Add(currentDetails.Description);
             }
-            m_d3d.Dispose();
+            d3d.Dispose();
         }
 
         private void EnumerateDisplayModes()
@@ -559,13 +559,13 @@ namespace EvlaRix
             int itemIndexToEnsureVisible = -1;
 
             // get the DX object and enumerate display modes
-            SDD3D9.Direct3D m_d3d = new SDD3D9.Direct3D();
+            SDD3D9.Direct3D d3d = new SDD3D9.Direct3D();
 
-            SDD3D9.DisplayModeCollection dmc = m_d3d.Adapters[AdapterList.SelectedIndex].GetDisplayModes(SDD3D9.Format.X8R8G8B8);
-            SDD3D9.DisplayMode CurrentDisplayMode = m_d3d.Adapters[AdapterList.SelectedIndex].CurrentDisplayMode;
+            SDD3D9.DisplayModeCollection dmc = d3d.Adapters[AdapterList.SelectedIndex].GetDisplayModes(SDD3D9.Format.X8R8G8B8);
+            SDD3D9.DisplayMode CurrentDisplayMode = d3d.Adapters[AdapterList.SelectedIndex].CurrentDisplayMode;
 
             // While this is true, DisplayModeView_SelectedIndexChanged ignores selections made
-            // below. Every exit path of this method must set it back to false and dispose m_d3d.
+            // below. Every exit path of this method must set it back to false and dispose d3d.
             DontUpdateSelectedItem = true;
 
             // Clear the list
@@ -673,7 +673,7 @@ namespace EvlaRix
                             newItem.Focused = true;
                             DisplayModeView.Focus();
 
-                            m_d3d.Dispose();
+                            d3d.Dispose();
                             DontUpdateSelectedItem = false;
                             return;
                         }
@@ -698,7 +698,7 @@ namespace EvlaRix
 						
                         DisplayModeView.Focus();
 
-                        m_d3d.Dispose();
+                        d3d.Dispose();
                         DontUpdateSelectedItem = false;
                         return;
                     }
@@ -723,12 +723,12 @@ namespace EvlaRix
             }
             else
             {
-                m_d3d.Dispose();
+                d3d.Dispose();
 
                 DontUpdateSelectedItem = false;
                 return;
             }
-            m_d3d.Dispose();
+            d3d.Dispose();
             DontUpdateSelectedItem = false;
         }
 
